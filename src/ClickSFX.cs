@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class ClickSFX : MonoBehaviour
+{
+
+	public static ClickSFX instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	/// <summary>
+	/// Muting zeroes volume here. Update resets it to 0 or 1 every frame.
+	/// </summary>
+	public void PlayClickSound()
+	{
+		if(GlobalVariables.muteSound)
+		{
+			audio.volume = 0;
+		}
+		
+		audio.Play ();
+		
+	}
+
+	public void StopClickSound()
+	{
+		audio.Stop ();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if(GlobalVariables.muteSound)
+		{
+			audio.volume = 0;
+		}
+		else
+		{
+			audio.volume = 1;
+		}
+	}
+}
