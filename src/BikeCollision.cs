@@ -45,7 +45,7 @@ public class BikeCollision : MonoBehaviour
 		{
 		// Stats are saved before the wait. The stored hit count is the value before this hit's
 		// increment below.
-		PlayerPrefs.SetFloat ("Distance Travelled", ScoreCalculation.distanceTravelled);
+		PlayerPrefs.SetFloat ("Distance Travelled", GlobalVariables.distanceCovered);
 		PlayerPrefs.SetFloat ("Checkpoints Travelled", TerrainManager.cpCounter);
 		PlayerPrefs.SetFloat ("Hits Perfromed", GlobalVariables.noOfHits);
 		
