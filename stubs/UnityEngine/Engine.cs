@@ -51,15 +51,15 @@ namespace UnityEngine
 		// Awake once for each component, when its object is first active.
 		internal static void Awake ()
 		{
-			foreach (var c in GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components).ToArray ())
+			foreach (var c in Live ().ToArray ())
 				if (!c.awoken) {
 					c.awoken = true;
 					Call (c, "Awake");
 				}
 		}
 
-		static MonoBehaviour[] Behaviours () =>
-			GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToArray ();
+		static IEnumerable<Component> Live () => GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components);
+		static MonoBehaviour[] Behaviours () => Live ().OfType<MonoBehaviour> ().ToArray ();
 
 		// Messages are found by name, private ones too.
 		internal static object Call (Component c, string name, object value = null)
