@@ -77,6 +77,7 @@ public class RaceScene
 		car.AddComponent<VehicleSystem> ();
 		traffic = Traffic (600, false, car, -20, 20);
 		crossTraffic = Traffic (900, true, car, -30);
+		crossTraffic.transform.parent = new GameObject ("Crossing").transform;
 		// Obstacles span the road: the host's physics reports them when the bike reaches their z.
 		wall = Obstacle (0, 3000);
 		obstacle = Obstacle (8, 5500);

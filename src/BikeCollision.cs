@@ -31,6 +31,8 @@ public class BikeCollision : MonoBehaviour
 		switch(layerName)
 		{
 		case "CollisionLayer":
+			if (GlobalVariables.isHit)
+				break;
 			GlobalVariables.isHit = true;
 			CameraFade.instance.ScreenBlackOut ();
 			StartCoroutine(LoadNextLevel());

@@ -57,7 +57,7 @@ public class BikeMechanics : MonoBehaviour {
 	{
 		instance = this;
 		animator = playerRef.GetComponent<Animator> ();
-		GlobalVariables.isStarted = true;
+		GlobalVariables.isStarted = false;
 		
 
 

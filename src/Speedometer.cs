@@ -28,11 +28,11 @@ public class Speedometer : MonoBehaviour {
 		speedLimit = GlobalVariables.bikeSpeed;
 		// Casts bind before division, so 12345.6 metres shows as "12.3".
 		km.text = "" + (int)GlobalVariables.distanceCovered / 1000 + "." + (int)GlobalVariables.distanceCovered % 1000 / 100;
-		smSet = false;
 	}
 
 	IEnumerator SMRotate(){
 		if(!smSet) {
+			smSet = true;
 			if(GlobalVariables.isStarted && !GlobalVariables.isPaused){
 			speedLimit = GlobalVariables.bikeSpeed;
 			if(speedLimit > 0f){
@@ -44,6 +44,7 @@ public class Speedometer : MonoBehaviour {
 				}
 			}
 		}
+		smSet = false;
 	}
 	}
 

@@ -100,7 +100,7 @@ public class TrafficSetMovement : MonoBehaviour {
 			if (transform.position.z - playerRef.transform.position.z < -4000f) {
 				GlobalVariables.isSpawned2 = false;
 				Destroy (this.gameObject);
-				Destroy (this.gameObject.transform.parent);
+				Destroy (this.gameObject.transform.parent.gameObject);
 			}
 		}
 	}

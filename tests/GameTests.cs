@@ -21,6 +21,13 @@ public class GameTests
 			Engine.Step (1 / 30f);
 	}
 
+	static void Tap ()
+	{
+		Input.mouseHeld = true;
+		Run (1);
+		Input.mouseHeld = false;
+	}
+
 	static string Text (string name) => GameObject.Find (name).GetComponent<Text> ().text;
 
 	[Fact]
@@ -28,6 +35,9 @@ public class GameTests
 	{
 		var m = s.bike.GetComponent<BikeMechanics> ();
 		Run (2);
+		Assert.Equal (0, GlobalVariables.distanceCovered);
+		Tap ();
+		Run (1);
 		Assert.Equal (140, m.bikeInitialSpeed);
 		var z = s.bike.transform.position.z;
 		Assert.Equal (z, GlobalVariables.distanceCovered, 3);
@@ -59,15 +69,12 @@ public class GameTests
 		Run (1);
 		s.tapToPlay.SetActive (true);
 		GlobalVariables.isPaused = true;
-		Input.mouseHeld = true;
-		Run (1);
+		Tap ();
 		Assert.False (animator.parameters.ContainsKey ("Start"));
 		Assert.True (s.tapToPlay.activeSelf);
-		Input.mouseHeld = false;
 		Run (1);
 		GlobalVariables.isPaused = false;
-		Input.mouseHeld = true;
-		Run (1);
+		Tap ();
 		Assert.Equal (1, animator.parameters ["Start"]);
 		Assert.False (s.tapToPlay.activeSelf);
 	}
@@ -144,10 +151,13 @@ public class GameTests
 		Run (2);
 		Assert.False (s.needle.activeSelf);
 		s.camera.SendMessage ("ShowGame");
-		Run (200);
+		Tap ();
+		Run (181);
 		Assert.True (s.needle.activeSelf);
-		// Speed 140: the sweep ends at 230 - 140 = 90 degrees.
+		// Speed 140: the sweep ends at 230 - 140 = 90 degrees, then the next starts at 180.
 		Assert.Equal (Quaternion.Euler (0, 0, 90).z, s.needle.transform.rotation.z, 4);
+		Run (3);
+		Assert.Equal (Quaternion.Euler (0, 0, 179.5f).z, s.needle.transform.rotation.z, 4);
 		GlobalVariables.isPaused = true;
 		GlobalVariables.distanceCovered = 12345.6f;
 		Run (1);
@@ -157,7 +167,8 @@ public class GameTests
 	[Fact]
 	public void TerrainAndCheckpoints ()
 	{
-		Run (5);
+		Tap ();
+		Run (4);
 		Assert.Equal (new[] { true, false, false, false }, System.Array.ConvertAll (s.bikes, b => b.activeSelf));
 		Assert.Equal ("5", Text ("Speedtraps"));
 		Assert.True (TimeManager.minutes == 3 && TimeManager.seconds < 60);
@@ -177,7 +188,7 @@ public class GameTests
 	[Fact]
 	public void Traffic ()
 	{
-		Run (1);
+		Tap ();
 		var cars = s.traffic.transform.GetComponentsInChildren<VehicleSystem> ();
 		var cross = s.crossTraffic.transform.GetComponentsInChildren<VehicleSystem> () [0];
 		Assert.True (cars [0].transform.position.x < 0 && cars [0].isChangeLane);

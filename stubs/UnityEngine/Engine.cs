@@ -33,8 +33,6 @@ namespace UnityEngine
 			foreach (var b in Behaviours ())
 				if (b.started)
 					Call (b, "Update");
-			// Newest first, so that the oldest of overlapping runs, furthest along, sets its value
-			// last: Speedometer's needle rests at the end of its sweep.
 			for (int i = running.Count - 1; i >= 0; i--) {
 				var r = running [i];
 				if (r.owner.destroyed || Time.time > r.at && !Next (r))

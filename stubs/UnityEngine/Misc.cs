@@ -81,8 +81,7 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float a;
-		public Color (float r, float g, float b, float a) => this.a = a;
+		public Color (float r, float g, float b, float a) { }
 	}
 
 	public struct Rect
@@ -118,6 +117,5 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
-	// TerrainManager imports this namespace and calls nothing of it.
 	public static class SceneManager { }
 }

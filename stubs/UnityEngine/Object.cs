@@ -10,7 +10,7 @@ namespace UnityEngine
 
 		public static implicit operator bool (Object o) => o != null && !o.destroyed;
 
-		// Clones the object with its children and their components' field values, places it and wakes it.
+		// Clones the object with its children, places it and wakes it.
 		public static GameObject Instantiate (GameObject original, Vector3 position, Quaternion rotation)
 		{
 			var clone = original.Clone ();
