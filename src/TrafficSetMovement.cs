@@ -40,8 +40,8 @@ public class TrafficSetMovement : MonoBehaviour {
 		for(var i = 1; i < allChildren.Length; i++) 
 		{
 			r = Random.Range (0, prefabs.Length);
-			tempCar = (GameObject)Instantiate (prefabs [r], allChildren [i].transform.position, prefabs [r].transform.rotation);
-			tempCar.gameObject.transform.parent = allChildren [i].gameObject.transform;
+			tempCar = Instantiate (prefabs [r], allChildren [i].position, prefabs [r].transform.rotation);
+			tempCar.transform.parent = allChildren [i];
 
 			if (!isCross) {
 				// A car at exactly x = 0 gets neither lane setting.

@@ -73,7 +73,6 @@ namespace UnityEngine
 			all.Add (this);
 		}
 
-		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive (bool value) => activeSelf = value;
 		public T AddComponent<T> () where T : Component, new () => Add (new T ());
