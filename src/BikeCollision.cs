@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Ends the run when the bike's trigger touches an object on the "CollisionLayer" layer. Other
@@ -10,7 +9,6 @@ public class BikeCollision : MonoBehaviour
 {
 
 	string layerName;
-	static Dictionary<string,int> cw;
 
 	// Use this for initialization
 	void Start ()
