@@ -204,13 +204,13 @@ public class BikeMechanics : MonoBehaviour {
 		// Once running, xDiff is tilt.x × (laneSpeed × deltaTime − 1). Beyond ±0.25 it yaws the
 		// bike by bikeRotationFactor.
 		xDiff = direction.x - lastAccPos;
-		if (xDiff < -(0.25f)) {
+		if (xDiff < -0.25f) {
 			
 			bikeRef.transform.eulerAngles = new Vector3 (0, -bikeRotationFactor, 0);
 			animator.SetFloat ("directionX", direction.x);
 			
 			bikeRef.transform.Rotate (0, 0, 0);
-		} else if (xDiff > (0.25f)) {
+		} else if (xDiff > 0.25f) {
 			
 			bikeRef.transform.eulerAngles = new Vector3 (0, bikeRotationFactor, 0);
 			
